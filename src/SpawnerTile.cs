@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// SpawnEnemies does nothing yet, and no caller is shown.
+/// </summary>
+public class SpawnerTile : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void SpawnEnemies()
+    {
+
+
+    }
+
+}
