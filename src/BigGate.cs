@@ -14,14 +14,17 @@ public class BigGate : MonoBehaviour
 
     private void Start()
     {
-       // Looks up "GameManager" with no space, while the resource tiles look up "Game Manager".
-       manager = GameObject.Find("GameManager").GetComponent<GameManager>();
+       manager = GameObject.Find("Game Manager").GetComponent<GameManager>();
     }
 
     public void CloseGate()
     {
-        gameObject.GetComponent<SpriteRenderer>().sprite = closedSprite;
-        // Each call adds one, so closing the same gate twice counts it twice.
-        manager.gatesClosed++;
+        // A gate that is already closed counts once.
+        if (!active)
+        {
+            active = true;
+            gameObject.GetComponent<SpriteRenderer>().sprite = closedSprite;
+            manager.gatesClosed++;
+        }
     }
 }

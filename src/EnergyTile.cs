@@ -10,10 +10,6 @@ public class EnergyTile : MonoBehaviour
 
     public bool activated;
 
-    /// <summary>
-    /// Set only when a turn changes while the tile is active. Activation does not update it, so
-    /// activating during a turn after 1 is removed on the very next frame.
-    /// </summary>
     private int currentTurn = 1;
 
     GameManager manager;
@@ -48,6 +44,9 @@ public class EnergyTile : MonoBehaviour
 
     public void Activation()
     {
+        // Records the turn it was switched on, so the Update check keeps it active until the next
+        // turn begins.
+        currentTurn = GameManager.turn;
         active = true;
         activated = true;
         gameObject.GetComponent<SpriteRenderer>().color = Color.white;

@@ -51,11 +51,8 @@ public class TowerTile : MonoBehaviour
     void Update()
     {
         
-        // Runs every frame, so Play is called again on every frame while the tower is active.
         if(active)
         {
-            sound.Play();
-
             gameObject.GetComponent<SpriteRenderer>().color = Color.white;
         }
         else if(connected)
@@ -103,6 +100,7 @@ public class TowerTile : MonoBehaviour
             tileInfoHolder.gameManagerHolder.GetComponent<GameManager>().energy -= energyNeeded;
 
             active = true;
+            sound.Play();
             tileInfoHolder.powerOn();
         }
     }

@@ -11,10 +11,6 @@ public class WorkerTiles : MonoBehaviour
 
     public bool activated;
 
-    /// <summary>
-    /// Never updated, so once the turn moves past 1 an activated tile is switched off again on the
-    /// next frame.
-    /// </summary>
     private int currentTurn = 1;
 
     GameManager manager;
@@ -50,6 +46,7 @@ public class WorkerTiles : MonoBehaviour
 
     public void Activation()
         {
+            currentTurn = GameManager.turn;
             active = true;
             activated = true;
             gameObject.GetComponent<SpriteRenderer>().color = Color.white;

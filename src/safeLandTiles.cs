@@ -31,6 +31,7 @@ public class safeLandTiles : MonoBehaviour
     public WorkerTiles workerScript;
     public MetalTile metalScript;
     public TowerTile towerScript;
+    public BigGate gateScript;
     public bool active;
     /// <summary>
     /// powerOn spreads power only when this is 9.
@@ -91,6 +92,10 @@ public class safeLandTiles : MonoBehaviour
         if (towerScript != null)
         {
             towerScript.Activate();
+        }
+        if (gateScript != null)
+        {
+            gateScript.CloseGate();
         }
 
     }

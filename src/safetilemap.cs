@@ -200,9 +200,7 @@ public class safetilemap : MonoBehaviour
                 {
                     gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[4] = gameBoard[x + 1, y];
                 }
-                // The test is y - 1 > 0 instead of > -1, so tiles in row 1 get nothing in slot 5
-                // even though row 0 exists.
-                if (y - 1 > 0)
+                if (y - 1 > -1)
                 {
                     gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[5] = gameBoard[x, y - 1];
 
