@@ -57,7 +57,7 @@ namespace UnityEngine
     /// <summary>The input state that the host sets and the scripts read.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition = new Vector3(400, 300);
+        public static Vector3 mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
         public static float scrollWheel;
         static readonly HashSet<string> held = new HashSet<string>(), released = new HashSet<string>();
 

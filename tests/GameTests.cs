@@ -216,17 +216,11 @@ public class GameTests
         var own = new Font();
         Engine.LoadScene("Skins", () =>
         {
-            foreach (string part in new[] { "Button", "Image", "Slider", "Text", "Plain" })
-            {
-                FlexibleUI skin = part switch
-                {
-                    "Button" => new GameObject(part).AddComponent<FlexibleUIButton>(),
-                    "Image" => new GameObject(part).AddComponent<FlexibleUIImage>(),
-                    "Slider" => new GameObject(part).AddComponent<FlexibleUISlider>(),
-                    _ => new GameObject(part).AddComponent<FlexibleUIText>(),
-                };
-                skin.flexibleUIData = data;
-            }
+            new GameObject("Button").AddComponent<FlexibleUIButton>().flexibleUIData = data;
+            new GameObject("Image").AddComponent<FlexibleUIImage>().flexibleUIData = data;
+            new GameObject("Slider").AddComponent<FlexibleUISlider>().flexibleUIData = data;
+            new GameObject("Text").AddComponent<FlexibleUIText>().flexibleUIData = data;
+            new GameObject("Plain").AddComponent<FlexibleUIText>().flexibleUIData = data;
             GameObject.Find("Plain").GetComponent<FlexibleUIText>().useMainFont = false;
             GameObject.Find("Plain").GetComponent<Text>().font = own;
         });
