@@ -63,12 +63,13 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
-            foreach (MonoBehaviour script in alive.ToList().Where(s => !s.started && s.gameObject.activeInHierarchy))
+            List<MonoBehaviour> scripts = alive.ToList();
+            foreach (MonoBehaviour script in scripts.Where(s => !s.started && s.gameObject.activeInHierarchy))
             {
                 script.started = true;
                 Call(script, "Start");
             }
-            foreach (MonoBehaviour script in alive.ToList().Where(s => s.started && s.gameObject.activeInHierarchy))
+            foreach (MonoBehaviour script in scripts.Where(s => s.started && s.gameObject.activeInHierarchy))
                 Call(script, "Update");
             foreach (var call in invokes.Where(i => i.due <= time).ToList())
             {
