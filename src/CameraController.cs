@@ -66,7 +66,7 @@ public class CameraController : MonoBehaviour
         // shows more board, and the result is clamped to 2..7.
         float scroll = Input.GetAxis("Mouse ScrollWheel");
         //orthographic size should be changed  by input * scrollspeed for how fast it will change
-        gameObject.GetComponent<Camera>().orthographicSize += scroll * scrollSpeed * Time.deltaTime;
+        gameObject.GetComponent<Camera>().orthographicSize += scroll * scrollSpeed;
         //i want the orghographicsize to not go over 7 or under 2
         gameObject.GetComponent<Camera>().orthographicSize = Mathf.Clamp(gameObject.GetComponent<Camera>().orthographicSize, 2f, 7f);
 

@@ -47,6 +47,11 @@ public class EnergyTile : MonoBehaviour
         // Records the turn it was switched on, so the Update check keeps it active until the next
         // turn begins.
         currentTurn = GameManager.turn;
+        // A tile already on has its amount counted once, and Update takes it back once.
+        if (active == true)
+        {
+            return;
+        }
         active = true;
         activated = true;
         gameObject.GetComponent<SpriteRenderer>().color = Color.white;

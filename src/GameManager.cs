@@ -67,12 +67,13 @@ public class GameManager : MonoBehaviour
         //win and lose conditions
         if (gatesClosed == gates)
             win();
-        else if (turn > 20 && gatesClosed != gates)
+        else if (turn > turnlimit && gatesClosed != gates)
             lose();
     }
 
     /// <summary>
-    /// Reached once turn is past 20: turn starts at 1, so the twentieth turnChange makes it 21.
+    /// Reached once turn is past turnlimit: turn starts at 1, so with the limit of 20 the twentieth
+    /// turnChange makes it 21.
     /// Zeroed camera speeds freeze pan and zoom.
     /// </summary>
     private void lose()

@@ -47,6 +47,11 @@ public class WorkerTiles : MonoBehaviour
     public void Activation()
         {
             currentTurn = GameManager.turn;
+            // A tile already on has its amount counted once, and Update takes it back once.
+            if (active == true)
+            {
+                return;
+            }
             active = true;
             activated = true;
             gameObject.GetComponent<SpriteRenderer>().color = Color.white;

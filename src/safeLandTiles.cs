@@ -130,9 +130,9 @@ public class safeLandTiles : MonoBehaviour
                         }
 
                     //top right and mid right
-                    if (tileGridX - 1 > -1 && tileGridY + 1 < 26)
+                    if (tileGridX + 1 < 26 && tileGridY - 1 > -1)
                         {
-                            safetilemap.gameBoard[tileGridX - 1, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
+                            safetilemap.gameBoard[tileGridX + 1, tileGridY - 1].GetComponent<safeLandTiles>().Activate();
                         }
                     if (tileGridY + 1 < 26)
                     {

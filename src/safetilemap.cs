@@ -178,19 +178,21 @@ public class safetilemap : MonoBehaviour
             for (int x = 0; x < GridMaxX; x++)
             {
                 // Neighbour slots are filled only where the neighbour lies inside the grid; slots
-                // on the edge keep whatever they held before. The six offsets are the same for
-                // every column, odd or not.
-                if (x - 1 > -1 & y - 1 > -1)
+                // on the edge keep whatever they held before. Odd columns sit lower, so slots 0 and
+                // 2 take the left and right neighbours one row down there and one row up in the
+                // other columns.
+                int shift = x % 2 == 1 ? -1 : 1;
+                if (x - 1 > -1 & y + shift > -1 & y + shift < GridMaxY)
                 {
-                    gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[0] = gameBoard[x - 1, y - 1];
+                    gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[0] = gameBoard[x - 1, y + shift];
                 }
                 if (x - 1 > -1)
                 {
                     gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[1] = gameBoard[x - 1, y];
                 }
-                if (x - 1 > -1 & y + 1 < GridMaxY)
+                if (x + 1 < GridMaxX & y + shift > -1 & y + shift < GridMaxY)
                 {
-                    gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[2] = gameBoard[x - 1, y + 1];
+                    gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[2] = gameBoard[x + 1, y + shift];
                 }
                 if (y + 1 < GridMaxY)
                 {

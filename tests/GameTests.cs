@@ -43,8 +43,9 @@ public class GameTests
         Assert.Equal(4.05, tile.transform.position.x, 4);
         Assert.Equal(1.5 - 0.3 + 5 * 0.6, tile.transform.position.y, 4);
         Assert.Equal((3, 5, 1), (tile.tileGridX, tile.tileGridY, tile.tiletype));
-        Assert.Equal(new[] { (2, 4), (2, 5), (2, 6), (3, 6), (4, 5), (3, 4) },
+        Assert.Equal(new[] { (2, 4), (2, 5), (4, 4), (3, 6), (4, 5), (3, 4) },
             tile.shurroundingTiles.Select(t => (t.GetComponent<safeLandTiles>().tileGridX, t.GetComponent<safeLandTiles>().tileGridY)));
+        Assert.Equal((safetilemap.gameBoard[3, 6], safetilemap.gameBoard[5, 6]), (At<safeLandTiles>(4, 5).shurroundingTiles[0], At<safeLandTiles>(4, 5).shurroundingTiles[2]));
         Assert.Same(safetilemap.gameBoard[7, 0], At<safeLandTiles>(7, 1).shurroundingTiles[5]);
     }
 
@@ -62,11 +63,11 @@ public class GameTests
     [Fact]
     public void PoweringATowerBesideEachGateClosesThemAndWins()
     {
-        Buy(chains[0]);
-        Play.Command("turn");
         Buy(chains[1]);
         Play.Command("turn");
         Buy(chains[2]);
+        Play.Command("turn");
+        Buy(chains[0]);
         Assert.All(new[] { (0, 10), (9, 0), (19, 25) }, gate => Assert.Equal("closed", At<SpriteRenderer>(gate.Item1, gate.Item2).sprite.name));
         Assert.Contains("Victory", Play.Printout());
         Assert.False(Manager.turnButton.interactable);
@@ -126,8 +127,12 @@ public class GameTests
         Assert.True(At<TowerTile>(10, 12).connected);
         Play.Command("click 10 12");
         Assert.True(At<TowerTile>(10, 12).active);
+        Play.Command("click 15 12");
+        Assert.True(At<safeLandTiles>(16, 11).active);
+        Play.Command("click 14 13");
 
         Play.Command("turn");
+        Assert.Equal((0, 0, 0), (Manager.metalPerTurn, Manager.peoplePerTurn, Manager.energyPerTurn));
         Assert.False(At<TowerTile>(10, 12).active || At<TowerTile>(10, 12).connected || At<TowerTile>(12, 13).active);
         Assert.True(At<TowerTile>(12, 13).connected);
     }
@@ -163,8 +168,8 @@ public class GameTests
         Assert.Equal(19, camera.position.y, 3);
         Play.Command("key w 1");
         Assert.Equal(20, camera.position.y, 3);
-        Play.Command("scroll 1 0.5");
-        Assert.Equal(6, lens.orthographicSize, 3);
+        Play.Command("scroll 0.1 0.03");
+        Assert.Equal(5.2, lens.orthographicSize, 3);
         Play.Command("scroll 1 2");
         Assert.Equal(7, lens.orthographicSize, 3);
         Play.Command("scroll -1 5");
