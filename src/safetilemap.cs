@@ -181,7 +181,7 @@ public class safetilemap : MonoBehaviour
                 // on the edge keep whatever they held before. Odd columns sit lower, so slots 0 and
                 // 2 take the left and right neighbours one row down there and one row up in the
                 // other columns.
-                int shift = x % 2 == 1 ? -1 : 1;
+                int shift = gameBoard[x, y].GetComponent<safeLandTiles>().oddOrNot ? -1 : 1;
                 if (x - 1 > -1 & y + shift > -1 & y + shift < GridMaxY)
                 {
                     gameBoard[x, y].GetComponent<safeLandTiles>().shurroundingTiles[0] = gameBoard[x - 1, y + shift];
