@@ -134,7 +134,7 @@ public class safeLandTiles : MonoBehaviour
                         {
                             safetilemap.gameBoard[tileGridX + 1, tileGridY - 1].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridY + 1 < 26)
+                    if (tileGridY + 1 < safetilemap.GridMaxY)
                     {
                         safetilemap.gameBoard[tileGridX, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                     }
@@ -161,27 +161,27 @@ public class safeLandTiles : MonoBehaviour
                             safetilemap.gameBoard[tileGridX - 2, tileGridY].GetComponent<safeLandTiles>().Activate();
                         }
 
-                    if (tileGridX - 2 > -1 && tileGridY+1 < 26)
+                    if (tileGridX - 2 > -1 && tileGridY+1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX - 2, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
 
-                    if (tileGridX - 1 > -1 && tileGridY + 1 < 26)
+                    if (tileGridX - 1 > -1 && tileGridY + 1 < safetilemap.GridMaxY)
                     {
                         safetilemap.gameBoard[tileGridX - 1, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                     }
 
-                    if (tileGridY + 2 < 26)
+                    if (tileGridY + 2 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX, tileGridY+2].GetComponent<safeLandTiles>().Activate();
                         }
 
-                    if (tileGridX + 1 < 26 && tileGridY + 1 < 26)
+                    if (tileGridX + 1 < 26 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX + 1, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
 
-                    if (tileGridX + 2 < 26 && tileGridY + 1 < 26)
+                    if (tileGridX + 2 < 26 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX + 2, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
@@ -221,17 +221,17 @@ public class safeLandTiles : MonoBehaviour
                             // in the second.
                             safetilemap.gameBoard[tileGridX - 1, tileGridY].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridX - 1 > -1 && tileGridY + 1 < 26)
+                    if (tileGridX - 1 > -1 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX - 1, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
 
                     //top right and mid right
-                    if (tileGridY + 1 < 26)
+                    if (tileGridY + 1 < safetilemap.GridMaxY)
                     {
                         safetilemap.gameBoard[tileGridX, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                     }
-                    if (tileGridX + 1 < 26 && tileGridY + 1 < 26)
+                    if (tileGridX + 1 < 26 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX + 1, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
@@ -261,23 +261,23 @@ public class safeLandTiles : MonoBehaviour
                         {
                             safetilemap.gameBoard[tileGridX - 2, tileGridY].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridX - 2 > -1 && tileGridY + 1 < 26)
+                    if (tileGridX - 2 > -1 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX - 2, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridX - 1 > -1 && tileGridY + 2 < 26)
+                    if (tileGridX - 1 > -1 && tileGridY + 2 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX - 1, tileGridY + 2].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridY + 2 < 26)
+                    if (tileGridY + 2 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX, tileGridY + 2].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridX + 1 < 26 && tileGridY + 2 < 26)
+                    if (tileGridX + 1 < 26 && tileGridY + 2 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX + 1, tileGridY + 2].GetComponent<safeLandTiles>().Activate();
                         }
-                    if (tileGridX + 2 < 26 && tileGridY + 1 < 26)
+                    if (tileGridX + 2 < 26 && tileGridY + 1 < safetilemap.GridMaxY)
                         {
                             safetilemap.gameBoard[tileGridX + 2, tileGridY + 1].GetComponent<safeLandTiles>().Activate();
                         }
