@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// SpawnEnemies does nothing yet, and no caller is shown.
+/// SpawnEnemies does nothing yet, and nothing calls it.
 /// </summary>
 public class SpawnerTile : MonoBehaviour
 {
